@@ -20,7 +20,7 @@ public class FacebookShareButton : MonoBehaviour
 		// Clicks before the manager is found do nothing.
 		if (fbmgr != null)
 		{
-			fbmgr.SendMessage("Share");
+			fbmgr.SendMessage("ShareWithFriends");
 		}
 	}
 }

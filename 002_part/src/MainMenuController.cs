@@ -86,7 +86,21 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 		omni.nass_gya = false;
 		omni.izat = false;
 		omni.other_fbid = null;
+		// Coins from rewarded ads reach the player through mp_obj while the menu lives.
+		asliAdsController.OnCoinPurchaseCall += add_coins;
     }
+
+	public virtual void  OnDestroy()
+	{
+		asliAdsController.OnCoinPurchaseCall -= add_coins;
+	}
+
+	public virtual void  Update()
+	{
+		// The lookup repeats each frame until the multiplayer manager is found.
+		if (mp_obj == null)
+			mp_obj = UnityEngine.GameObject.Find("mp_manager");
+	}
 	
 	public virtual void  set_default_tex()
 	{
@@ -444,11 +458,8 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 			// creation is then refused.
 			omni.croom_name = room_name_txt.text;
 			omni.croom_prize = room_prize_txt.text;
-			// The stake sent on appends its own digit count, so a typed "500" is stored as "5003"
-			// and "25" as "252".
-			omni.croom_prize += omni.croom_prize.Length.ToString();
-			// The name limit lets 11 characters through and rejects 12 or more.
-			if (omni.croom_name.Length > 11)
+			// Names of 11 characters or more are rejected.
+			if (omni.croom_name.Length >= 11)
 			{
 				UnityEngine.Debug.Log("Table Name Must be Less Than 11 Characters...");
 				cr_errors.text = "Table Name Must be Less Than 11 Characters...";

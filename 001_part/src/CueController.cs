@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CueController : MonoBehaviour {
+
+	public BallController[] ballControllers;
+	public float ballRadius;
+}

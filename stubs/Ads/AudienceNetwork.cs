@@ -2,30 +2,28 @@
 // a load always succeeds, and a shown ad is used up.
 using UnityEngine;
 
-public class InterstitialAdScene : MonoBehaviour
+public class AudienceNetworkAd : MonoBehaviour
 {
     public bool isLoaded;
 
-    public void LoadInterstitial() => isLoaded = true;
+    protected void Load() => isLoaded = true;
 
-    public void ShowInterstitial()
+    protected void Show(string kind)
     {
         if (!isLoaded) return;
-        Debug.Log("Audience Network: interstitial shown");
+        Debug.Log("Audience Network: " + kind + " shown");
         isLoaded = false;
     }
 }
 
-public class RewardedVideoAdScene : MonoBehaviour
+public class InterstitialAdScene : AudienceNetworkAd
 {
-    public bool isLoaded;
+    public void LoadInterstitial() => Load();
+    public void ShowInterstitial() => Show("interstitial");
+}
 
-    public void LoadRewardedVideo() => isLoaded = true;
-
-    public void ShowRewardedVideo()
-    {
-        if (!isLoaded) return;
-        Debug.Log("Audience Network: rewarded video shown");
-        isLoaded = false;
-    }
+public class RewardedVideoAdScene : AudienceNetworkAd
+{
+    public void LoadRewardedVideo() => Load();
+    public void ShowRewardedVideo() => Show("rewarded video");
 }

@@ -46,10 +46,11 @@ public static class Program
                 UnityPlayer.Frame(FrameTime);
             return;
         }
-        GameObject target = words[0] == "show" || words[0] == "type"
-            ? UnityPlayer.objects.FirstOrDefault(o => o.name == words[1]) : GameObject.Find(words[0]);
+        // show and type name their object second, and reach inactive ones too.
+        int named = words[0] == "show" || words[0] == "type" ? 1 : 0;
+        GameObject target = named == 1 ? UnityPlayer.objects.FirstOrDefault(o => o.name == words[1]) : GameObject.Find(words[0]);
         if (target == null)
-            Console.WriteLine("No such object: " + words[words[0] == "show" || words[0] == "type" ? 1 : 0]);
+            Console.WriteLine("No such object: " + words[named]);
         else if (words[0] == "show")
             Show(target.transform, "");
         else if (words[0] == "type")

@@ -51,7 +51,7 @@ namespace Facebook.Unity
             string path = Environment.GetEnvironmentVariable("FACEBOOK_ACCOUNT");
             if (string.IsNullOrEmpty(path))
             {
-                callback(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
+                callback(Cancelled());
                 return;
             }
             account = JsonDocument.Parse(File.ReadAllText(path)).RootElement;
@@ -74,7 +74,6 @@ namespace Facebook.Unity
             string[] path = parts[0].Trim('/').Split('/');
             Dictionary<string, string> args = (parts.Length > 1 ? parts[1] : "").Split('&', StringSplitOptions.RemoveEmptyEntries)
                 .Select(a => a.Split('=', 2)).ToDictionary(a => a[0], a => a.Length > 1 ? a[1] : "");
-            bool friend = IsLoggedIn && account.GetProperty("friends").GetProperty("data").EnumerateArray().Any(f => Id(f) == path[0]);
             if (IsLoggedIn && path.Length == 1 && path[0] == "me" && args.TryGetValue("fields", out string fields))
             {
                 var answer = new Dictionary<string, JsonElement>();
@@ -83,7 +82,7 @@ namespace Facebook.Unity
                         answer[field] = value;
                 callback(new Result { RawResult = JsonSerializer.Serialize(answer) });
             }
-            else if (path.Length == 2 && path[1] == "picture" && (path[0] == "me" && IsLoggedIn || path[0] == Id(account) || friend))
+            else if (path.Length == 2 && path[1] == "picture" && (path[0] == "me" && IsLoggedIn || path[0] == Id(account) || IsFriend(path[0])))
             {
                 int width = args.TryGetValue("width", out string w) ? int.Parse(w) : 50;
                 int height = args.TryGetValue("height", out string h) ? int.Parse(h) : 50;
@@ -98,7 +97,7 @@ namespace Facebook.Unity
         {
             if (!IsLoggedIn)
             {
-                callback(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
+                callback(Cancelled());
                 return;
             }
             string post = Id(account) + "_" + ++posts;
@@ -106,6 +105,8 @@ namespace Facebook.Unity
             callback(new Result { RawResult = "{\"postId\":\"" + post + "\"}" });
         }
 
+        static bool IsFriend(string id) => IsLoggedIn && account.GetProperty("friends").GetProperty("data").EnumerateArray().Any(f => Id(f) == id);
+        static Result Cancelled() => new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" };
         static string Id(JsonElement e) => e.ValueKind == JsonValueKind.Object ? e.GetProperty("id").GetString() : null;
 
         static IEnumerable<string> TopLevel(string fields)

@@ -211,7 +211,12 @@ namespace UnityEngine
                     else
                         Call(wait.target, wait.method);
                     if (wait.repeat >= 0)
-                        Schedule(wait.target, wait.method, null, wait.repeat, wait.repeat);
+                    {
+                        // Repeats keep their cadence from the due time, not from this frame.
+                        wait.due += wait.repeat;
+                        wait.frame = frame;
+                        waits.Add(wait);
+                    }
                 }
             foreach (GameObject go in doomed.ToList())
                 Object.DestroyImmediate(go);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,6 +26,15 @@ public class FacebookTests : Game
         Assert.Equal("Sample Player", Fb.UIFBUserName.GetComponent<Text>().text);
         Assert.True(Fb.UIFBIsLoggedIn.activeSelf);
         Assert.False(Fb.UIFBNotLoggedIn.activeSelf || Fb.UIFBFrndNotLoggedIn.activeSelf);
+    }
+
+    [Fact]
+    public void LoginPromptsAgainOnceStoredSessionIsGone()
+    {
+        PlayerPrefs.SetInt("FirstFb", 1);
+        Fb.FBlogin();
+        Assert.True(FB.IsLoggedIn && omni.fb_login);
+        Assert.True(Fb.UIFBIsLoggedIn.activeSelf);
     }
 
     [Fact]

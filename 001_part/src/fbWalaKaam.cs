@@ -46,9 +46,9 @@ public class fbWalaKaam : MonoBehaviour
     public void FBlogin()
     {
         Debug.Log("Fb loginnn  " + FB.IsLoggedIn);
-        // After a first successful login, only the menus are refreshed and no login prompt is
-        // shown.
-        if (PlayerPrefs.GetInt("FirstFb") == 1)
+        // After a first successful login, only the menus are refreshed while the session lasts;
+        // once it is gone, login shows the prompt again.
+        if (PlayerPrefs.GetInt("FirstFb") == 1 && FB.IsLoggedIn)
         {
             DealWithFBMenus(FB.IsLoggedIn);
         }
@@ -165,15 +165,16 @@ public class fbWalaKaam : MonoBehaviour
             {
                 Destroy(child1.gameObject);
             }
+            ScoreScrollList.transform.DetachChildren();
 
 
             var dict = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 
             object scoresh;
             List<object> scores = new List<object>();
-            // Without a "friends" key no friend rows are built, but the rows from omni below are
+            // Without a reply or a "friends" key no friend rows are built, but the rows from omni below are
             // still added.
-            if (dict.TryGetValue("friends", out scoresh))
+            if (dict != null && dict.TryGetValue("friends", out scoresh))
             {
                 scores = (List<object>)(((Dictionary<string, object>)(scoresh))["data"]);
 

@@ -477,7 +477,7 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				cr_errors.text = "Please Input Coins For Challenge...";
 				Invoke("clr_cr_errors", 5);
 			}
-			else if (System.Int32.Parse(room_prize_txt.text) > omni.my_coins)
+			else if (!System.Int32.TryParse(room_prize_txt.text, out int prize) || prize > omni.my_coins)
 			{
 				UnityEngine.Debug.Log("You Have Insufficient Coins For Challenge...");
 				cr_errors.text = "You Have Insufficient Coins For Challenge...";

@@ -135,7 +135,7 @@ namespace Facebook.MiniJSON
     // Hands on to System.Text.Json: objects as Dictionary<string, object>, arrays as List<object>.
     public static class Json
     {
-        public static object Deserialize(string json) => Convert(JsonDocument.Parse(json).RootElement);
+        public static object Deserialize(string json) => json == null ? null : Convert(JsonDocument.Parse(json).RootElement);
 
         static object Convert(JsonElement e)
         {

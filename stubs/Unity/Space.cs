@@ -105,6 +105,7 @@ namespace UnityEngine
         public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
         public Transform GetChild(int index) => children[index];
         public int childCount => children.Count;
+        public void DetachChildren() => children.ToList().ForEach(c => c.SetParent(null));
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 

@@ -172,8 +172,8 @@ public class fbWalaKaam : MonoBehaviour
 
             object scoresh;
             List<object> scores = new List<object>();
-            // Without a reply or a "friends" key no friend rows are built, but the rows from omni below are
-            // still added.
+            // Without a reply or a "friends" key no friend rows are built, but the rows from omni
+            // below are still added.
             if (dict != null && dict.TryGetValue("friends", out scoresh))
             {
                 scores = (List<object>)(((Dictionary<string, object>)(scoresh))["data"]);

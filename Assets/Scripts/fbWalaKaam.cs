@@ -29,7 +29,7 @@ public class fbWalaKaam : MonoBehaviour
 
 	public osWalaKaam os_script;
 
-	bool isFirendHave;
+	bool hasFriends;
 
     void Awake()
     {
@@ -106,13 +106,13 @@ public class fbWalaKaam : MonoBehaviour
     public void QueryScores()
     {
         // A "fnd" of 0 means user_friends was never granted, so permission is requested first and
-        // HandleResult_PublishPerms fetches the list. isFirendHave blocks refetching once a
+        // HandleResult_PublishPerms fetches the list. hasFriends blocks refetching once a
         // non-empty list is built.
         if (PlayerPrefs.GetInt("fnd") == 0)
         {
             login2();
         }
-        else if (!isFirendHave)
+        else if (!hasFriends)
         {
             FB.API("/me?fields=friends.fields(name,id,picture)", HttpMethod.GET, ScoresCallback);
         }
@@ -130,15 +130,15 @@ public class fbWalaKaam : MonoBehaviour
             // The response must contain name and id. Both are stored before GetInfo loads the
             // picture and friends.
             var res = Json.Deserialize(result.RawResult) as IDictionary;
-            string naam2 = res["name"].ToString();
+            string fb_name = res["name"].ToString();
             string fb_id = res["id"].ToString();
             omni.my_fbid = fb_id;
-            omni.my_fb_name = naam2;
-			omni.my_name = naam2;
+            omni.my_fb_name = fb_name;
+			omni.my_name = fb_name;
 
             os_script.AssignTagOS();
 
-            PlayerPrefs.SetString("MyName", naam2);
+            PlayerPrefs.SetString("MyName", fb_name);
 
 			GetInfo();
         }
@@ -159,34 +159,33 @@ public class fbWalaKaam : MonoBehaviour
     void ScoresCallback(IGraphResult result)
     {
         Debug.Log("Scores callback: " + result.RawResult);
-        if (!isFirendHave)
+        if (!hasFriends)
         {
-            foreach (Transform child1 in ScoreScrollList.transform)
+            foreach (Transform child in ScoreScrollList.transform)
             {
-                Destroy(child1.gameObject);
+                Destroy(child.gameObject);
             }
             ScoreScrollList.transform.DetachChildren();
 
 
             var dict = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 
-            object scoresh;
+            object friends;
             List<object> scores = new List<object>();
             // Without a reply or a "friends" key no friend rows are built, but the rows from omni
             // below are still added.
-            if (dict != null && dict.TryGetValue("friends", out scoresh))
+            if (dict != null && dict.TryGetValue("friends", out friends))
             {
-                scores = (List<object>)(((Dictionary<string, object>)(scoresh))["data"]);
+                scores = (List<object>)((Dictionary<string, object>)friends)["data"];
 
                 // Only a non-empty list sets the flag, so an empty result lets a later query try
                 // again.
                 if (scores.Count > 0)
                 {
-                    isFirendHave = true;
+                    hasFriends = true;
                 }
 
-                int count = scores.Count;
-                if (count > 0)
+                if (scores.Count > 0)
                 {
                     for (int i = 0; i < scores.Count; i++)
                     {
@@ -227,7 +226,7 @@ public class fbWalaKaam : MonoBehaviour
                         // to fit the scroll list's local space.
                         scoreEntry.transform.localScale = UnityEngine.Vector3.one;
                         scoreEntry.transform.localPosition = new UnityEngine.Vector3(scoreEntry.transform.localPosition.x, scoreEntry.transform.localPosition.y, 0);
-                        scoreEntry.transform.localRotation = UnityEngine.Quaternion.Euler(0,0,0);
+                        scoreEntry.transform.localRotation = UnityEngine.Quaternion.identity;
                     }
                 }
 
@@ -350,8 +349,8 @@ public class fbWalaKaam : MonoBehaviour
         }
 
 
-        Text fb_userNmae = UIFBUserName.GetComponent<Text>();
-        fb_userNmae.text = omni.my_name;
+        Text fb_userName = UIFBUserName.GetComponent<Text>();
+        fb_userName.text = omni.my_name;
         omni.my_fb_name = omni.my_name;
 
         UIFBIsLoggedIn.SetActive(true);
@@ -446,11 +445,11 @@ public class fbWalaKaam : MonoBehaviour
 
             // profilePic must already be set by ProfilePhotoCallback. The sprite uses a centred
             // pivot and 100 pixels per unit.
-            Sprite uStat1 = Sprite.Create(profilePic, new Rect(0, 0, profilePic.width, profilePic.height), new Vector2(0.5f, 0.5f), 100.0f);
+            Sprite avatar = Sprite.Create(profilePic, new Rect(0, 0, profilePic.width, profilePic.height), new Vector2(0.5f, 0.5f), 100.0f);
 
-            UIFBAvatar.GetComponent<Image>().sprite = uStat1;
+            UIFBAvatar.GetComponent<Image>().sprite = avatar;
 
-            omni.my_fbpic = uStat1;
+            omni.my_fbpic = avatar;
         }
         else
         {
@@ -493,25 +492,25 @@ public class fbWalaKaam : MonoBehaviour
 	/// </summary>
 	public void OffFrndInvitebtn(string FbId,int frndid )
 	{
-		foreach (Transform child1 in ScoreScrollList.transform)
+		foreach (Transform child in ScoreScrollList.transform)
 		{
-			string emptyID = ((System.Object)child1.transform.GetChild(7).gameObject.GetComponent<Text>().text).ToString();
-			Debug.Log(FbId + "  :f111111111111111111111:  " + emptyID);
-			if (FbId.Equals(emptyID))
+			string rowFbId = child.transform.GetChild(7).gameObject.GetComponent<Text>().text;
+			Debug.Log(FbId + "  :f111111111111111111111:  " + rowFbId);
+			if (FbId.Equals(rowFbId))
 			{
-				child1.transform.GetChild(8).gameObject.GetComponent<Button>().interactable = false;
+				child.transform.GetChild(8).gameObject.GetComponent<Button>().interactable = false;
 			}
 		}
 	}
 	public void OnFrndInvitebtn(string FbId)
 	{
-		foreach (Transform child1 in ScoreScrollList.transform)
+		foreach (Transform child in ScoreScrollList.transform)
 		{
-			string emptyID = ((System.Object)child1.transform.GetChild(7).gameObject.GetComponent<Text>().text).ToString();
-			if (FbId.Equals(emptyID))
+			string rowFbId = child.transform.GetChild(7).gameObject.GetComponent<Text>().text;
+			if (FbId.Equals(rowFbId))
 			{
-				child1.transform.GetChild(8).gameObject.SetActive(true);
-				child1.transform.GetChild(8).gameObject.GetComponent<Button>().interactable = true;
+				child.transform.GetChild(8).gameObject.SetActive(true);
+				child.transform.GetChild(8).gameObject.GetComponent<Button>().interactable = true;
 			}
 		}
 	}
@@ -534,7 +533,7 @@ public class fbWalaKaam : MonoBehaviour
             PlayerPrefs.SetInt("fbll", 0);
             PlayerPrefs.SetInt("fnd", 0);
             PlayerPrefs.SetInt("FirstFb", 0);
-			isFirendHave = false;
+			hasFriends = false;
             omni.fb_login = false;
             omni.my_fbid = string.Empty;
             Application.LoadLevel(0);

@@ -113,22 +113,22 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 	/// Cloth 0 is always free; cloths 1 to 5 cost 1000 coins each, paid once and remembered per
 	/// cloth in PlayerPrefs.
 	/// </summary>
-	public virtual void  texture_setting(int xxx)
+	public virtual void  texture_setting(int cloth)
 	{
 		// Indexes outside 0 to 5 fall through every branch and do nothing.
-		if (xxx == 0)
+		if (cloth == 0)
 		{
 			UnityEngine.PlayerPrefs.SetInt("kapra", 0);
 			if (mp_obj != null)
-				mp_obj.SendMessage("texture_setting", xxx);
+				mp_obj.SendMessage("texture_setting", cloth);
         }
-		else if (xxx == 1)
+		else if (cloth == 1)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("kapra2", 0) == 1)
 			{
-				UnityEngine.PlayerPrefs.SetInt("kapra", xxx);
+				UnityEngine.PlayerPrefs.SetInt("kapra", cloth);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else if (omni.my_coins >= 1000)
 			{
@@ -137,7 +137,7 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				sub_coins(1000);
 				UnityEngine.PlayerPrefs.SetInt("kapra2", 1);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else
 			{
@@ -147,20 +147,20 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				Invoke("clr_shop_errors", 5);
 			}
 		}
-		else if (xxx == 2)
+		else if (cloth == 2)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("kapra3", 0) == 1)
 			{
-				UnityEngine.PlayerPrefs.SetInt("kapra", xxx);
+				UnityEngine.PlayerPrefs.SetInt("kapra", cloth);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else if (omni.my_coins >= 1000)
 			{
 				sub_coins(1000);
 				UnityEngine.PlayerPrefs.SetInt("kapra3", 1);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else
 			{
@@ -169,20 +169,20 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				Invoke("clr_shop_errors", 5);
 			}
 		}
-		else if (xxx == 3)
+		else if (cloth == 3)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("kapra4", 0) == 1)
 			{
-				UnityEngine.PlayerPrefs.SetInt("kapra", xxx);
+				UnityEngine.PlayerPrefs.SetInt("kapra", cloth);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else if (omni.my_coins >= 1000)
 			{
 				sub_coins(1000);
 				UnityEngine.PlayerPrefs.SetInt("kapra4", 1);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else
 			{
@@ -191,20 +191,20 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				Invoke("clr_shop_errors", 5);
 			}
 		}
-		else if (xxx == 4)
+		else if (cloth == 4)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("kapra5", 0) == 1)
 			{
-				UnityEngine.PlayerPrefs.SetInt("kapra", xxx);
+				UnityEngine.PlayerPrefs.SetInt("kapra", cloth);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else if (omni.my_coins >= 1000)
 			{
 				sub_coins(1000);
 				UnityEngine.PlayerPrefs.SetInt("kapra5", 1);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else
 			{
@@ -213,20 +213,20 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				Invoke("clr_shop_errors", 5);
 			}
 		}
-		else if (xxx == 5)
+		else if (cloth == 5)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("kapra6", 0) == 1)
 			{
-				UnityEngine.PlayerPrefs.SetInt("kapra", xxx);
+				UnityEngine.PlayerPrefs.SetInt("kapra", cloth);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else if (omni.my_coins >= 1000)
 			{
 				sub_coins(1000);
 				UnityEngine.PlayerPrefs.SetInt("kapra6", 1);
 				if (mp_obj != null)
-					mp_obj.SendMessage("texture_setting", xxx);
+					mp_obj.SendMessage("texture_setting", cloth);
             }
 			else
 			{
@@ -245,19 +245,19 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 	/// Cue 0 is always free; cues 1 to 4 cost 2500, 5000, 7500 and 10000 coins, paid once and
 	/// remembered per cue.
 	/// </summary>
-	public virtual void  cue_set(int abc)
+	public virtual void  cue_set(int cue)
 	{
-		if (abc == 0)
-			UnityEngine.PlayerPrefs.SetInt("sotti", abc);
-		else if (abc == 1)
+		if (cue == 0)
+			UnityEngine.PlayerPrefs.SetInt("sotti", cue);
+		else if (cue == 1)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("jelly", 0) == 1)
-				UnityEngine.PlayerPrefs.SetInt("sotti", abc);
+				UnityEngine.PlayerPrefs.SetInt("sotti", cue);
 			else if (omni.my_coins > 2500)
 			{
 				// A purchase also saves the cue as the chosen one at once.
 				sub_coins(2500);
-				UnityEngine.PlayerPrefs.SetInt("sotti", abc);
+				UnityEngine.PlayerPrefs.SetInt("sotti", cue);
 				UnityEngine.PlayerPrefs.SetInt("jelly", 1);
             }
 			else
@@ -267,14 +267,14 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				Invoke("clr_shop_errors", 5);
 			}
 		}
-		else if (abc == 2)
+		else if (cue == 2)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("fire", 0) == 1)
-				UnityEngine.PlayerPrefs.SetInt("sotti", abc);
+				UnityEngine.PlayerPrefs.SetInt("sotti", cue);
 			else if (omni.my_coins > 5000)
 			{
 				sub_coins(5000);
-				UnityEngine.PlayerPrefs.SetInt("sotti", abc);
+				UnityEngine.PlayerPrefs.SetInt("sotti", cue);
 				UnityEngine.PlayerPrefs.SetInt("fire", 1);
             }
 			else
@@ -284,14 +284,14 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				Invoke("clr_shop_errors", 5);
 			}
 		}
-		else if (abc == 3)
+		else if (cue == 3)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("prime", 0) == 1)
-				UnityEngine.PlayerPrefs.SetInt("sotti", abc);
+				UnityEngine.PlayerPrefs.SetInt("sotti", cue);
 			else if (omni.my_coins > 7500)
 			{
 				sub_coins(7500);
-				UnityEngine.PlayerPrefs.SetInt("sotti", abc);
+				UnityEngine.PlayerPrefs.SetInt("sotti", cue);
 				UnityEngine.PlayerPrefs.SetInt("prime", 1);
             }
 			else
@@ -301,14 +301,14 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 				Invoke("clr_shop_errors", 5);
 			}
 		}
-		else if (abc == 4)
+		else if (cue == 4)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("stone", 0) == 1)
-				UnityEngine.PlayerPrefs.SetInt("sotti", abc);
+				UnityEngine.PlayerPrefs.SetInt("sotti", cue);
 			else if (omni.my_coins > 10000)
 			{
 				sub_coins(10000);
-				UnityEngine.PlayerPrefs.SetInt("sotti", abc);
+				UnityEngine.PlayerPrefs.SetInt("sotti", cue);
 				UnityEngine.PlayerPrefs.SetInt("stone", 1);
             }
 			else
@@ -512,8 +512,8 @@ public class MainMenuController: UnityEngine.MonoBehaviour
 	{
 		// The clicked table entry must hold the table name in its first child and the stake in its
 		// second, each with a Text component.
-		omni.temp_room_name = ((UnityEngine.UI.Text)go.transform.GetChild(0).GetComponent(typeof(UnityEngine.UI.Text))).text;
-		omni.temp_room_prize = ((UnityEngine.UI.Text)go.transform.GetChild(1).GetComponent(typeof(UnityEngine.UI.Text))).text;
+		omni.temp_room_name = go.transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text;
+		omni.temp_room_prize = go.transform.GetChild(1).GetComponent<UnityEngine.UI.Text>().text;
 		if (mp_obj != null)
 			mp_obj.SendMessage("join_room");
 	}

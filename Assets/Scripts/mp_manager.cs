@@ -14,9 +14,9 @@ public class mp_manager : MonoBehaviour
 	// The computer's level for the match.
 	public static int ai_level;
 
-	public virtual void texture_setting (int xxx) 
+	public virtual void texture_setting (int cloth) 
 	{
-		table_mat.mainTexture = cloths[xxx];
+		table_mat.mainTexture = cloths[cloth];
 	}
 
 	public virtual void add_coins (int amt) 

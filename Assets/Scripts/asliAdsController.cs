@@ -194,7 +194,7 @@ public class asliAdsController : MonoBehaviour {
 	}
 
 	IEnumerator TimerLoadFbAds (int val) {
-		yield return new WaitForSeconds (2);
+		yield return new WaitForSeconds (val);
 		fbRewardedVads_script.LoadRewardedVideo ();
 		fbInterads_script.LoadInterstitial ();
 	}

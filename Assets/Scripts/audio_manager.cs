@@ -3,11 +3,11 @@ using UnityEngine;
 [System.Serializable()]
 public class audio_manager : MonoBehaviour 
 {
-	private AudioListener asource;
+	private AudioListener listener;
 
 	public virtual void Start () 
 	{
-		asource =  (AudioListener) GetComponent(typeof(AudioListener));
+		listener = GetComponent<AudioListener>();
 	}
 	
 	public virtual void Update () 
